@@ -1,0 +1,7 @@
+namespace ValteLor.Hubs
+{
+    public interface IChatHubs
+    {
+        Task SendMessageToUser(string message);
+    }
+}
