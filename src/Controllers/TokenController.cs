@@ -55,6 +55,7 @@ namespace ValteLor.Controllers
                         Expires = DateTime.UtcNow.AddDays(_configuration.TokenExpiryDays),
                     };
                     _iRefreshTokenService.Add(addRefreshToken);
+                    setTokenCookie(refreshToken.Token);
 
                     return new AuthenticationResponse(user, refreshToken.Token, tokenString);
                 }
@@ -74,6 +75,7 @@ namespace ValteLor.Controllers
             try
             {
                 var response = await _iRefreshTokenService.RefreshToken(refreshToken, RequestIpAddress());
+                setTokenCookie(response.RefreshToken);
 
                 return Ok(response);
             }

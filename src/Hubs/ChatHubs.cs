@@ -1,0 +1,8 @@
+using Microsoft.AspNetCore.SignalR;
+
+namespace ValteLor.Hubs
+{
+    public class ChatHubs : Hub<IChatHubs>
+    {
+    }
+}

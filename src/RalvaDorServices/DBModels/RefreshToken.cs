@@ -1,0 +1,7 @@
+namespace RalvaDorServices.DBModels
+{
+    public class RefreshToken : AddRefreshToken
+    {
+        public long Id { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace RalvaDorServices.IService
+{
+    public interface IAuthService
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace RalvaDorServices.IService
+{
+    public interface IJwtService
+    {
+        string GenerateJwtToken(User user);
+    }
+}

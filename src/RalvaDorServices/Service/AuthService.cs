@@ -1,0 +1,6 @@
+namespace RalvaDorServices.Service
+{
+    public class AuthService : IAuthService
+    {
+    }
+}

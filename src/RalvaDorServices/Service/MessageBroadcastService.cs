@@ -1,0 +1,6 @@
+namespace RalvaDorServices.Service
+{
+    public class MessageBroadcastService : IMessageBroadcastService
+    {
+    }
+}

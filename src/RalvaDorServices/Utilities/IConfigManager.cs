@@ -1,0 +1,8 @@
+namespace RalvaDorServices.Utilities
+{
+    public interface IConfigManager
+    {
+        int TokenExpiryDays { get; }
+        string JwtSecret { get; }
+    }
+}

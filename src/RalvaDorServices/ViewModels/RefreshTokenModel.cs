@@ -1,0 +1,7 @@
+namespace RalvaDorServices.ViewModels
+{
+    public class RefreshTokenModel
+    {
+        public string RefreshToken { get; set; }
+    }
+}
