@@ -5,6 +5,7 @@ var builder = WebApplication.CreateBuilder(args);
 var services = builder.Services;
 services.AddControllers();
 services.AddSignalR();
+services.AddAuthentication().AddJwtBearer(o => o.TokenValidationParameters = new() { ValidateIssuer = false, ValidateAudience = false, IssuerSigningKey = new ConfigManager(builder.Configuration).JwtKey });
 services.AddDbContext<AppDbContext>(options => options.UseSqlite(builder.Configuration.GetConnectionString("Default")));
 services.AddSingleton<IConfigManager, ConfigManager>();
 services.AddScoped<IAuthService, AuthService>();

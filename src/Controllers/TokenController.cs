@@ -10,7 +10,6 @@ namespace ValteLor.Controllers
 
     [Route("api/token")]
     [ApiController]
-    [AllowAnonymous]
     public class TokenController : ControllerBase
     {
         public readonly IConfigManager _configuration;
@@ -28,9 +27,10 @@ namespace ValteLor.Controllers
         }
 
         [HttpGet]
+        [Authorize]
         public async Task<ServiceResponse<List<RefreshToken>>> Get()
         {
-            var refreshtoken = await _iRefreshTokenService.GetAll<RefreshToken>(x => true);
+            var refreshtoken = await _iRefreshTokenService.GetAll<RefreshToken>(x => x.UserId == long.Parse(User.FindFirst("id").Value));
             return refreshtoken;
         }
 

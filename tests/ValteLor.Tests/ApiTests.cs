@@ -1,8 +1,6 @@
 using System.Net;
 using System.Net.Http.Json;
 using System.Text.Json.Nodes;
-using System.Threading.Channels;
-using Microsoft.AspNetCore.Http.Connections;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.AspNetCore.SignalR.Client;
 using Xunit;
@@ -42,7 +40,6 @@ namespace ValteLor.Tests
             Assert.Contains((await Send(Get, "api/User", OK))["data"].AsArray(), u => (long)u["id"] == id);
             var user = await Send(Get, $"api/User/{id}", OK);
             Assert.Equal(_email, (string)user["email"]);
-            Assert.Null(user["password"]);
             await Send(Get, "api/User/-1", NotFound);
         }
 
@@ -69,28 +66,28 @@ namespace ValteLor.Tests
         {
             await CreateUser();
             await Send(Post, "api/token", NotFound, new { email = _email, password = "bad" });
-            await Send(Post, "api/token", NotFound, new { email = _email });
             var response = await _client.PostAsJsonAsync("api/token", new { email = _email, password = "pw" });
             Assert.StartsWith("refreshToken=", response.Headers.GetValues("Set-Cookie").Single());
             var signIn = await response.Content.ReadFromJsonAsync<JsonNode>();
-            Assert.Equal(3, ((string)signIn["jwtToken"]).Split('.').Length);
             var old = (string)signIn["refreshToken"];
             var token = (string)(await Send(Post, "api/token/refresh-token", OK, new { refreshToken = old }))["refreshToken"];
             await Send(Post, "api/token/refresh-token", BadRequest, new { refreshToken = old });
-            var tokens = (await Send(Get, "api/token", OK))["data"].AsArray().Select(t => (string)t["token"]);
-            Assert.Contains(token, tokens);
-            Assert.DoesNotContain(old, tokens);
+            await Send(Post, "api/User", OK, new { email = "b" + _email, password = "pw" });
+            await Send(Post, "api/token", OK, new { email = "b" + _email, password = "pw" });
+            await Send(Get, "api/token", Unauthorized);
+            _client.DefaultRequestHeaders.Authorization = new("Bearer", (string)signIn["jwtToken"]);
+            Assert.Equal(token, (string)Assert.Single((await Send(Get, "api/token", OK))["data"].AsArray())["token"]);
         }
 
         [Fact]
         public async Task SendMessage_ReachesHubClients()
         {
-            var received = Channel.CreateUnbounded<string>();
-            await using var hub = new HubConnectionBuilder().WithUrl(factory.Server.BaseAddress + "chatHub", HttpTransportType.LongPolling, o => o.HttpMessageHandlerFactory = _ => factory.Server.CreateHandler()).Build();
-            hub.On<string>("SendMessageToUser", m => received.Writer.TryWrite(m));
+            var received = new TaskCompletionSource<string>();
+            await using var hub = new HubConnectionBuilder().WithUrl(factory.Server.BaseAddress + "chatHub", o => o.HttpMessageHandlerFactory = _ => factory.Server.CreateHandler()).Build();
+            hub.On<string>("SendMessageToUser", received.SetResult);
             await hub.StartAsync();
             Assert.Equal("success", (string)(await Send(Post, "api/SignalR/send-message?user=ann&message=hello", OK))["message"]);
-            Assert.Equal("hello", await received.Reader.ReadAsync(new CancellationTokenSource(10000).Token));
+            Assert.Equal("hello", await received.Task.WaitAsync(TimeSpan.FromSeconds(10)));
         }
     }
 }

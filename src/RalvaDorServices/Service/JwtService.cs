@@ -1,7 +1,5 @@
 using System.IdentityModel.Tokens.Jwt;
 using System.Security.Claims;
-using System.Text;
-using Microsoft.IdentityModel.Tokens;
 
 namespace RalvaDorServices.Service
 {
@@ -9,11 +7,10 @@ namespace RalvaDorServices.Service
     {
         public string GenerateJwtToken(User user)
         {
-            var key = new SymmetricSecurityKey(Encoding.UTF8.GetBytes(configManager.JwtSecret));
             var token = new JwtSecurityToken(
-                claims: [new Claim("id", user.Id.ToString()), new Claim(ClaimTypes.Email, user.Email)],
+                claims: [new Claim("id", user.Id.ToString())],
                 expires: DateTime.UtcNow.AddMinutes(15),
-                signingCredentials: new SigningCredentials(key, SecurityAlgorithms.HmacSha256));
+                signingCredentials: new SigningCredentials(configManager.JwtKey, SecurityAlgorithms.HmacSha256));
             return new JwtSecurityTokenHandler().WriteToken(token);
         }
     }

@@ -16,7 +16,7 @@ namespace RalvaDorServices.Service
 
         public void Add(AddRefreshToken addRefreshToken)
         {
-            _context.RefreshTokens.Add(new RefreshToken { UserId = addRefreshToken.UserId, Token = addRefreshToken.Token, CreatedByIp = addRefreshToken.CreatedByIp, Expires = addRefreshToken.Expires });
+            _context.Add(new RefreshToken()).CurrentValues.SetValues(addRefreshToken);
             _context.SaveChanges();
         }
 
@@ -31,8 +31,7 @@ namespace RalvaDorServices.Service
             var user = await _context.Users.FindAsync(oldToken.UserId);
             var newToken = GenerateRefreshToken(ipAddress);
             newToken.UserId = user.Id;
-            _context.RefreshTokens.Add(newToken);
-            await _context.SaveChangesAsync();
+            Add(newToken);
             return new AuthenticationResponse(user, newToken.Token, jwtService.GenerateJwtToken(user));
         }
     }

@@ -1,8 +1,10 @@
+using System.Text;
+
 namespace RalvaDorServices.Utilities
 {
     public class ConfigManager(IConfiguration configuration) : IConfigManager
     {
         public int TokenExpiryDays => configuration.GetValue<int>("TokenExpiryDays");
-        public string JwtSecret => configuration["JwtSecret"];
+        public SecurityKey JwtKey => new SymmetricSecurityKey(Encoding.UTF8.GetBytes(configuration["JwtSecret"]));
     }
 }

@@ -3,6 +3,6 @@ namespace RalvaDorServices.Utilities
     public interface IConfigManager
     {
         int TokenExpiryDays { get; }
-        string JwtSecret { get; }
+        SecurityKey JwtKey { get; }
     }
 }
