@@ -9,23 +9,22 @@ namespace ValteLor.Controllers
     [Route("api/[controller]")]
     public class UserController : BaseController
     {
-        private readonly IUserService _usersCollection;
-        public UserController(IUserService LoginService,IAuthService authService):base(authService)
+        private readonly IUserService _userService;
+        public UserController(IUserService userService,IAuthService authService):base(authService)
         {
-            _usersCollection = LoginService;
+            _userService = userService;
         }
 
         [HttpGet]
         public async Task<ServiceResponse<List<User>>> Get()
         {
-            var users = await _usersCollection.GetAll<User>(x => x.IsActive == true);
-            return users;
+            return await _userService.GetAll<User>(x => x.IsActive == true);
         }
 
         [HttpGet("{id}")]
         public async Task<ActionResult<UserModel>> Get(long id)
         {
-            var user = await _usersCollection.GetAsync(id);
+            var user = await _userService.GetAsync(id);
 
             if (user == null)
             {
@@ -38,7 +37,7 @@ namespace ValteLor.Controllers
         [HttpPost]
         public async Task<ActionResult<ServiceResponse<User>>> Post(AddUser newUser)
         {
-            var createdUser = await _usersCollection.AddUser(newUser, x => x.Email == newUser.Email);
+            var createdUser = await _userService.AddUser(newUser, x => x.Email == newUser.Email);
 
             return GetFinalResponse(createdUser);
         }
@@ -46,14 +45,14 @@ namespace ValteLor.Controllers
         [HttpPut("{id}")]
         public async Task<IActionResult> Update(long id, AddUser userModel)
         {
-            var user = await _usersCollection.Get<User>(id);
+            var user = await _userService.Get<User>(id);
 
             if (user == null)
             {
                 return NotFound();
             }
             userModel.Id = user.Data.Id;
-            await _usersCollection.UpdateAsync(id, userModel);
+            await _userService.UpdateAsync(id, userModel);
 
             return NoContent();
         }
@@ -61,14 +60,14 @@ namespace ValteLor.Controllers
         [HttpDelete("{id}")]
         public async Task<IActionResult> Delete(long id)
         {
-            var user = await _usersCollection.GetAsync(id);
+            var user = await _userService.GetAsync(id);
 
             if (user == null)
             {
                 return NotFound();
             }
 
-            await _usersCollection.Delete<User>(id, false);
+            await _userService.Delete<User>(id, false);
 
             return NoContent();
         }
