@@ -12,17 +12,17 @@ namespace ValteLor.Controllers
     [ApiController]
     public class TokenController : ControllerBase
     {
-        public readonly IConfigManager _configuration;
-        private readonly IJwtService _iJwtService;
-        private readonly IUserService _iUserService;
-        private readonly IRefreshTokenService _iRefreshTokenService;
+        public readonly IConfigManager _configManager;
+        private readonly IJwtService _jwtService;
+        private readonly IUserService _userService;
+        private readonly IRefreshTokenService _refreshTokenService;
 
-        public TokenController(IUserService UserService, IJwtService iJwtService, IRefreshTokenService irefreshTokenService, IConfigManager configManager)
+        public TokenController(IUserService userService, IJwtService jwtService, IRefreshTokenService refreshTokenService, IConfigManager configManager)
         {
-            _configuration = configManager;
-            _iRefreshTokenService = irefreshTokenService;
-            _iJwtService = iJwtService;
-            _iUserService = UserService;
+            _configManager = configManager;
+            _refreshTokenService = refreshTokenService;
+            _jwtService = jwtService;
+            _userService = userService;
 
         }
 
@@ -30,8 +30,7 @@ namespace ValteLor.Controllers
         [Authorize]
         public async Task<ServiceResponse<List<RefreshToken>>> Get()
         {
-            var refreshtoken = await _iRefreshTokenService.GetAll<RefreshToken>(x => x.UserId == long.Parse(User.FindFirst("id").Value));
-            return refreshtoken;
+            return await _refreshTokenService.GetAll<RefreshToken>(x => x.UserId == long.Parse(User.FindFirst("id").Value));
         }
 
         [HttpPost]
@@ -40,21 +39,21 @@ namespace ValteLor.Controllers
             if (userSignInModel != null && userSignInModel.Email != null && userSignInModel.Password != null)
             {
 
-                var user = await _iUserService.SignInUser(userSignInModel.Email, userSignInModel.Password);
+                var user = await _userService.SignInUser(userSignInModel.Email, userSignInModel.Password);
 
                 if (user != null)
                 {
                     var ipAddress = RequestIpAddress();
-                    var tokenString = _iJwtService.GenerateJwtToken(user);
-                    var refreshToken = _iRefreshTokenService.GenerateRefreshToken(ipAddress);
+                    var tokenString = _jwtService.GenerateJwtToken(user);
+                    var refreshToken = _refreshTokenService.GenerateRefreshToken(ipAddress);
                     AddRefreshToken addRefreshToken = new()
                     {
                         UserId = user.Id,
                         Token = refreshToken.Token,
                         CreatedByIp = ipAddress,
-                        Expires = DateTime.UtcNow.AddDays(_configuration.TokenExpiryDays),
+                        Expires = DateTime.UtcNow.AddDays(_configManager.TokenExpiryDays),
                     };
-                    _iRefreshTokenService.Add(addRefreshToken);
+                    _refreshTokenService.Add(addRefreshToken);
                     setTokenCookie(refreshToken.Token);
 
                     return new AuthenticationResponse(user, refreshToken.Token, tokenString);
@@ -74,7 +73,7 @@ namespace ValteLor.Controllers
             }
             try
             {
-                var response = await _iRefreshTokenService.RefreshToken(refreshToken, RequestIpAddress());
+                var response = await _refreshTokenService.RefreshToken(refreshToken, RequestIpAddress());
                 setTokenCookie(response.RefreshToken);
 
                 return Ok(response);
@@ -90,7 +89,7 @@ namespace ValteLor.Controllers
             var cookieOptions = new CookieOptions
             {
                 HttpOnly = true,
-                Expires = DateTime.UtcNow.AddDays(_configuration.TokenExpiryDays)
+                Expires = DateTime.UtcNow.AddDays(_configManager.TokenExpiryDays)
             };
             Response.Cookies.Append("refreshToken", token, cookieOptions);
         }
