@@ -13,20 +13,20 @@ namespace ValteLor.Controllers
     {
         
         private readonly IMessageBroadcastService _messageBroadcastService;
-        private IHubContext<ChatHubs, IChatHubs> messageHub;
-        public SignalRController(IMessageBroadcastService messageBroadcastService, IHubContext<ChatHubs, IChatHubs> _messageHub)
+        private IHubContext<ChatHubs, IChatHubs> _messageHub;
+        public SignalRController(IMessageBroadcastService messageBroadcastService, IHubContext<ChatHubs, IChatHubs> messageHub)
         {
-            messageHub = _messageHub;
+            _messageHub = messageHub;
             _messageBroadcastService = messageBroadcastService; 
         }
         [Route("send-message")]
         [HttpPost]
-        public async Task<ServiceResponse<MessageModel>> SendBroadCast(string user, string message)
+        public async Task<ServiceResponse<MessageModel>> SendBroadcast(string user, string message)
         {
-            MessageModel _register = new MessageModel();
-            _register.User = user;
-            _register.Message = message;
-            await messageHub.Clients.All.SendMessageToUser(_register.Message);
+            MessageModel messageModel = new MessageModel();
+            messageModel.User = user;
+            messageModel.Message = message;
+            await _messageHub.Clients.All.SendMessageToUser(messageModel.Message);
             return new ServiceResponse<MessageModel>(HttpStatusCode.OK, "success");
         }
     }
